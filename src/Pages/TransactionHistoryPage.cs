@@ -1,0 +1,47 @@
+using GalviZa.ViewModels;
+using GalviZa.Views;
+using Xamarin.Forms;
+
+namespace GalviZa.Pages
+{
+    public class TransactionHistoryPage : AbstractMainLayoutPage
+    {
+        public TransactionHistoryPage()
+        {
+            // The header text restates a limit that the service applies; the page does not trim
+            // the list itself.
+            Header.HeaderLabel.Text = "Last 50 Transactions";
+            Header.HeaderHelp.IsVisible = false;
+
+            // The view model is created before the list binds to "Results", and it fetches the
+            // data on construction.
+            BindingContext = new TransactionHistoryViewModel(this);
+
+            Title = "Transaction History";
+
+            BackgroundColor = Color.White;
+
+            var result = new ListView
+            {
+                HasUnevenRows = true,
+                ItemTemplate = new DataTemplate(typeof(TransactionHistoryItemViewCell)),
+                SeparatorVisibility = SeparatorVisibility.Default,
+                SeparatorColor = Color.FromHex("ec1c24"),
+                VerticalOptions = LayoutOptions.FillAndExpand,
+                HorizontalOptions = LayoutOptions.FillAndExpand
+            };
+            result.SetBinding(ItemsView<Cell>.ItemsSourceProperty, "Results");
+
+            // Clearing the selection stops rows from staying highlighted; tapping a row has no
+            // other effect.
+            result.ItemSelected += (sender, e) =>
+            {
+                ((ListView) sender).SelectedItem = null;
+            };
+
+            MainContent.Children.Add(result);
+
+            Content = MainLayout;
+        }
+    }
+}
