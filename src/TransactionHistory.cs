@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 
-namespace GalviZa
+namespace GalviZa.Models
 {
 	/// <summary>
 	/// Fields stay strings; ctransaction_amount must hold an integer wherever Statement.total

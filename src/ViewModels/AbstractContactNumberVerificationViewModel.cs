@@ -26,7 +26,7 @@ namespace GalviZa.ViewModels
                 _ContactNumber = value;
                 // The button's enabled state is refreshed on each edit, before bindings see the
                 // new value.
-                GalviZaCommand.ChangeCanExecute();
+                ((Command)GalviZaCommand).ChangeCanExecute();
                 OnPropertyChanged("ContactNumber");
             }
         }

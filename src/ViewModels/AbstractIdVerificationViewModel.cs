@@ -25,7 +25,7 @@ namespace GalviZa.ViewModels
             {
                 _IdNumber = value;
                 // The command must be created before IdNumber is first set, or this throws.
-                GalviZaCommand.ChangeCanExecute();
+                ((Command)GalviZaCommand).ChangeCanExecute();
                 OnPropertyChanged("IdNumber");
             }
         }
