@@ -13,6 +13,10 @@ using Xamarin.Forms;
 using GalviZa.Services.Interfaces;
 using GalviZa.ViewModels;
 
+[assembly: ExportRenderer(typeof(Xamarin.Forms.Entry), typeof(GalviZa.Droid.MyEntryRenderer))]
+[assembly: ExportRenderer(typeof(Xamarin.Forms.Picker), typeof(GalviZa.Droid.MyPickerRenderer))]
+[assembly: ExportRenderer(typeof(Xamarin.Forms.ListView), typeof(GalviZa.Droid.MyListViewRenderer))]
+
 namespace GalviZa.Droid
 {
     [Activity(Label = "GalviZa", Icon = "@drawable/icon", ScreenOrientation = ScreenOrientation.Portrait)]
