@@ -12,8 +12,8 @@ namespace GalviZa.Services
     /// </summary>
     public static class GalviZaServices
     {
-        //service URL
-        private const string ServiceURL = "https://api.records-service.example/restapi/";
+        //service URL, or GALVIZA_SERVICE_URL where that is set
+        private static readonly string ServiceURL = System.Environment.GetEnvironmentVariable("GALVIZA_SERVICE_URL") ?? "https://api.records-service.example/restapi/";
 
   
         // fetch authentication token
