@@ -13,11 +13,6 @@ namespace GalviZa
     {
         public App()
         {
-            // RootPage is registered as the menu service, so the Android Menu key can toggle
-            // whichever root page is current.
-            DependencyService.Register<IDisplayAndroidMenuService, RootPage>();
-            DependencyService.Register<IRefreshPropertiesService, MenuHeaderViewModel>();
-
             // The session is checked only when a stored key exists; with no key the login page is
             // shown without any network call.
             if (IsUserLoggedIn)
@@ -65,9 +60,13 @@ namespace GalviZa
             get { return DependencyService.Get<IToastNotificator>(); }
         }
 
+        /// <summary>
+        /// The main page when it is a RootPage, so the Android Menu key toggles the root page on
+        /// screen; null on the login page.
+        /// </summary>
         public static IDisplayAndroidMenuService DisplayAndroidMenuService
         {
-            get { return DependencyService.Get<IDisplayAndroidMenuService>(); }
+            get { return Current.MainPage as IDisplayAndroidMenuService; }
         }
 
         public static IRefreshPropertiesService RefreshPropertiesService

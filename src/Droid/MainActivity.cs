@@ -47,7 +47,7 @@ namespace GalviZa.Droid
         {
             if (keyCode == Keycode.Menu)
             {
-                App.DisplayAndroidMenuService.DisplayMenu();
+                App.DisplayAndroidMenuService?.DisplayMenu();
 
                 // Returning true marks the key as handled, so the base activity does not act on it
                 // as well.

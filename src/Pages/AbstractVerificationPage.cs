@@ -19,6 +19,10 @@ namespace GalviZa.Pages
             // The switch writes HasAgreedToTerms back to the view model, which can use it to gate
             // the command.
             termsLabel.SetBinding(LabeledSwitch.IsToggledProperty, new Binding("HasAgreedToTerms", BindingMode.TwoWay));
+            // The link-coloured label opens the terms and conditions.
+            var termsTap = new TapGestureRecognizer();
+            termsTap.Tapped += async (sender, e) => await Navigation.PushAsync(new TermsPage());
+            termsLabel.TextLabel.GestureRecognizers.Add(termsTap);
 
             var verifyButton = new Button
             {

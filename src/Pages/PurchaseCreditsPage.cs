@@ -52,14 +52,14 @@ namespace GalviZa.Pages
 		}
 
 		/// <summary>
-		/// The toast is awaited first, so the modal page closes only after the notification call
-		/// returns.
+		/// The toast is awaited first, so the page closes back to the one under it only after the
+		/// notification call returns.
 		/// </summary>
 		async Task DisplayNotificationAndPop (ToastNotificationType status, string message)
 		{
 			await App.ToastService.Notify (status, "GalviZa", message,
 				TimeSpan.FromSeconds (3));
-			await Navigation.PopModalAsync ();
+			await Navigation.PopAsync ();
 		}
 	}
 }

@@ -39,7 +39,16 @@ namespace GalviZa.Pages
                 ((ListView) sender).SelectedItem = null;
             };
 
+            var purchaseCreditsButton = new Button
+            {
+                Text = "Purchase Credits",
+                BackgroundColor = Color.FromHex("0074cc"),
+                TextColor = Color.White,
+            };
+            purchaseCreditsButton.SetBinding(Button.CommandProperty, "PurchaseCreditsCommand");
+
             MainContent.Children.Add(result);
+            MainContent.Children.Add(purchaseCreditsButton);
 
             Content = MainLayout;
         }

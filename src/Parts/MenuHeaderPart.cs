@@ -1,4 +1,5 @@
 using GalviZa.Helpers;
+using GalviZa.Services.Interfaces;
 using GalviZa.ViewModels;
 using Xamarin.Forms;
 
@@ -8,9 +9,11 @@ namespace GalviZa.Parts
     {
         public MenuHeaderPart()
         {
-            // Each header gets its own view model, separate from the instance registered as the
-            // refresh service.
-            BindingContext = new MenuHeaderViewModel();
+            // Each header's view model is registered as the refresh service, so a refresh updates
+            // the header on screen.
+            var viewModel = new MenuHeaderViewModel();
+            DependencyService.RegisterSingleton<IRefreshPropertiesService>(viewModel);
+            BindingContext = viewModel;
 
             Padding = new Thickness(5, 25, 5, 10);
 

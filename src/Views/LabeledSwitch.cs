@@ -10,11 +10,9 @@ namespace GalviZa.Views
         public static readonly BindableProperty IsToggledProperty =
             BindableProperty.Create("IsToggled", typeof(bool), typeof(LabeledSwitch), false, BindingMode.TwoWay);
 
-        private readonly Label _Label;
-
         public LabeledSwitch()
         {
-            _Label = new Label
+            TextLabel = new Label
             {
                 FontSize = 14,
                 TextColor = Color.Black,
@@ -28,7 +26,7 @@ namespace GalviZa.Views
             Content = new StackLayout
             {
                 Orientation = StackOrientation.Horizontal,
-                Children = { _Label, toggle }
+                Children = { TextLabel, toggle }
             };
         }
 
@@ -38,16 +36,18 @@ namespace GalviZa.Views
             set { SetValue(IsToggledProperty, value); }
         }
 
+        public Label TextLabel { get; private set; }
+
         public string LabelText
         {
-            get { return _Label.Text; }
-            set { _Label.Text = value; }
+            get { return TextLabel.Text; }
+            set { TextLabel.Text = value; }
         }
 
         public Color LabelTextColor
         {
-            get { return _Label.TextColor; }
-            set { _Label.TextColor = value; }
+            get { return TextLabel.TextColor; }
+            set { TextLabel.TextColor = value; }
         }
     }
 }

@@ -91,7 +91,7 @@ namespace DeviceStandIn
                 var key = parts[0] == "menu" ? Keycode.Menu : Keycode.Back;
                 Activity.Foreground.OnKeyUp(key, new KeyEvent(key));
             }
-            else if (parts[0] == "go" && argument != null)
+            else if (parts[0] == "go" && Find<WebView>(DisplayedPage) != null)
             {
                 var webView = Find<WebView>(DisplayedPage);
                 webView.Source = new UrlWebViewSource { Url = argument };
