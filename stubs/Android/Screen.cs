@@ -236,7 +236,7 @@ namespace DeviceStandIn
                 case Picker picker:
                     var choices = picker.Items.Select((item, index) => index == picker.SelectedIndex ? "[" + item + "]" : item);
                     Add(text, "picker: " + string.Join(" | ", choices) + Native(picker),
-                        picked => picker.SelectedIndex = picker.Items.IndexOf(picked));
+                        picked => { if (picker.Items.Contains(picked)) picker.SelectedIndex = picker.Items.IndexOf(picked); });
                     return;
                 case Button button:
                     Add(text, string.Format("button \"{0}\"{1}", button.Text, button.IsEnabled ? string.Empty : " (disabled)"),
