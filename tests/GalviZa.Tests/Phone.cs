@@ -20,6 +20,7 @@ namespace GalviZa.Tests
 
         public ServiceFixture()
         {
+            Phone.SettingsFolders = Directory.CreateTempSubdirectory("galviza-tests").FullName;
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             var url = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -47,6 +48,7 @@ namespace GalviZa.Tests
         public void Dispose()
         {
             service.Kill(true);
+            Directory.Delete(Phone.SettingsFolders, true);
         }
     }
 
@@ -64,6 +66,11 @@ namespace GalviZa.Tests
         public const string Prepaid = "prepaid@example.com";
         public const string PostPaid = "postpaid@example.com";
 
+        /// <summary>
+        /// Where each fresh install of this run keeps its settings folder.
+        /// </summary>
+        public static string SettingsFolders;
+
         readonly StringWriter output = new StringWriter();
         readonly Screen screen;
 
@@ -74,7 +81,7 @@ namespace GalviZa.Tests
         {
             if (freshInstall)
             {
-                Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory("galviza").FullName);
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateDirectory(Path.Combine(SettingsFolders, Guid.NewGuid().ToString("N"))).FullName);
             }
             screen = new Screen(new StringReader(string.Empty), output);
             Shown = Capture(() => screen.Launch(typeof(GalviZa.Droid.MainActivity).Assembly));
