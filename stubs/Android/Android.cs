@@ -199,8 +199,6 @@ namespace Android.App
             get { return applicationContext; }
         }
 
-        public bool IsFinishing { get; private set; }
-
         /// <summary>
         /// Starts an activity as the device does; an activity marked NoHistory leaves the stack
         /// when it starts another.
@@ -232,7 +230,6 @@ namespace Android.App
 
         public void Finish()
         {
-            IsFinishing = true;
             stack.Remove(this);
         }
 

@@ -81,6 +81,7 @@ namespace DeviceStandIn
         {
             var parts = command.Trim().Split(new[] { ' ' }, 2);
             var argument = parts.Length > 1 ? parts[1] : null;
+            WebView webView;
             int number;
             if (parts[0] == "quit")
             {
@@ -91,9 +92,8 @@ namespace DeviceStandIn
                 var key = parts[0] == "menu" ? Keycode.Menu : Keycode.Back;
                 Activity.Foreground.OnKeyUp(key, new KeyEvent(key));
             }
-            else if (parts[0] == "go" && Find<WebView>(DisplayedPage) != null)
+            else if (parts[0] == "go" && argument != null && (webView = Find<WebView>(DisplayedPage)) != null)
             {
-                var webView = Find<WebView>(DisplayedPage);
                 webView.Source = new UrlWebViewSource { Url = argument };
                 webView.SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, webView.Source, argument, WebNavigationResult.Success));
             }

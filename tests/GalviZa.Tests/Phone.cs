@@ -150,15 +150,20 @@ namespace GalviZa.Tests
             return Tap("button \"Login\"");
         }
 
-        /// <summary>
-        /// Opens a side menu entry, opening the menu first when it is closed.
-        /// </summary>
-        public string Open(string entry, params string[] answers)
+        void ShowMenu()
         {
             if (!Page.Contains("row: Logout"))
             {
                 Do("menu");
             }
+        }
+
+        /// <summary>
+        /// Opens a side menu entry, opening the menu first when it is closed.
+        /// </summary>
+        public string Open(string entry, params string[] answers)
+        {
+            ShowMenu();
             return Tap("row: " + entry, answers);
         }
 
@@ -177,10 +182,7 @@ namespace GalviZa.Tests
         /// </summary>
         public string Balance()
         {
-            if (!Page.Contains("row: Logout"))
-            {
-                Do("menu");
-            }
+            ShowMenu();
             return Regex.Match(Page, @"Your balance is (?:R )?(.*?)( credits| owed)").Groups[1].Value;
         }
     }
