@@ -36,14 +36,16 @@ namespace GalviZa.ViewModels
 
         public void RefreshProperties()
         {
+            User = string.Format("{0} {1}", Settings.Title, Settings.LastName);
             RefreshCredits();
         }
 
         private void RefreshCredits()
         {
-            // The balance is written to both Settings and the bound property; a null response or
-            // SystemInfo here throws instead of keeping the old value.
-            Credits = Settings.Credits = GalviZaServices.CheckPrepaidBalance().SystemInfo.credits;
+            // The balance is written to both Settings and the bound property; with no response the
+            // stored balance is kept.
+            var rootObject = GalviZaServices.CheckPrepaidBalance();
+            Credits = Settings.Credits = rootObject == null ? Settings.Credits : rootObject.SystemInfo.credits;
             // An empty property name tells bindings that every property may have changed.
             OnPropertyChanged(string.Empty);
         }

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using Xunit;
 
 namespace GalviZa.Tests
@@ -18,6 +19,26 @@ namespace GalviZa.Tests
             var restarted = new Phone(freshInstall: false);
 
             Assert.StartsWith("== Search History ==", restarted.Page);
+            Assert.NotEmpty(Settings.Api);
+        }
+
+        [Fact]
+        public void StartUp_Offline_KeepsTheKeyAndShowsTheStoredBalance()
+        {
+            Phone.LoggedIn(Phone.Prepaid);
+            var start = new ProcessStartInfo("dotnet") { ArgumentList = { typeof(GalviZa.Droid.MainActivity).Assembly.Location }, RedirectStandardInput = true, RedirectStandardOutput = true };
+            start.Environment["GALVIZA_SERVICE_URL"] = ServiceFixture.FreeLoopbackUrl() + "/restapi/";
+
+            using var app = Process.Start(start);
+            app.StandardInput.Write("menu\nquit\n");
+            app.StandardInput.Close();
+            var shown = app.StandardOutput.ReadToEnd();
+            app.WaitForExit();
+
+            Assert.Equal(0, app.ExitCode);
+            Assert.Contains("[Error] GalviZa: An error occured. Please check your Internet connection", shown);
+            Assert.Contains("Welcome, " + Settings.Title + " Nkosi", shown);
+            Assert.Contains("Your balance is " + Settings.Credits + " credits.", shown);
             Assert.NotEmpty(Settings.Api);
         }
 
@@ -217,11 +238,16 @@ namespace GalviZa.Tests
 
             phone.Do(phone.Item("Mobile") + 1 + " 0821234567");
             phone.Do(phone.Item("Suburb") + 1 + " Tamboerskloof");
+            phone.Type("picker", "Dr.");
             shown = phone.Tap("button \"Update\"");
             Assert.Contains("[Success] GalviZa: Profile updated successfully", shown);
 
             phone.Open("Profile");
             Assert.Contains("entry \"\": Tamboerskloof", phone.Page);
+            Assert.Contains("Welcome, Dr. Nkosi", phone.Do("menu"));
+            phone.Open("Profile");
+            phone.Type("picker", "Mr");
+            phone.Tap("button \"Update\"");
         }
 
         [Fact]

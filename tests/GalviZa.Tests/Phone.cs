@@ -21,10 +21,7 @@ namespace GalviZa.Tests
         public ServiceFixture()
         {
             Phone.SettingsFolders = Directory.CreateTempSubdirectory("galviza-tests").FullName;
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var url = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            var url = FreeLoopbackUrl();
             Environment.SetEnvironmentVariable("GALVIZA_SERVICE_URL", url + "/restapi/");
 
             var dll = typeof(ServiceFixture).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "RecordsService").Value;
@@ -43,6 +40,18 @@ namespace GalviZa.Tests
                     Thread.Sleep(200);
                 }
             }
+        }
+
+        /// <summary>
+        /// The URL of a loopback port that nothing listens on.
+        /// </summary>
+        public static string FreeLoopbackUrl()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var url = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return url;
         }
 
         public void Dispose()
