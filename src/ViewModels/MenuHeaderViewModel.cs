@@ -10,8 +10,7 @@ namespace GalviZa.ViewModels
 
         public MenuHeaderViewModel()
         {
-            User = string.Format("{0} {1}", Settings.Title, Settings.LastName);
-            RefreshCredits();
+            RefreshProperties();
         }
 
         public string User
