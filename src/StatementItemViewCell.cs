@@ -13,8 +13,8 @@ namespace GalviZa
 				},
 				ColumnDefinitions = {
 					new ColumnDefinition{ Width = new GridLength (1, GridUnitType.Star) },
-					new ColumnDefinition(),
-					new ColumnDefinition(),
+					new ColumnDefinition{ Width = GridLength.Auto },
+					new ColumnDefinition{ Width = GridLength.Auto },
 				}
 			};
 

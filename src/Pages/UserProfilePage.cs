@@ -159,7 +159,6 @@ namespace GalviZa.Pages
             MainContent.Children.Add(labelCDetails);
 
             MainContent.Children.Add(labelTitle);
-            MainContent.Children.Add(labelTitle);
             MainContent.Children.Add(entryTitle);
 
             MainContent.Children.Add(labelFName);

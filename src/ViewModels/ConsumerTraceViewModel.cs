@@ -60,6 +60,7 @@ namespace GalviZa.ViewModels
                 if (response.SystemInfo.status == "error")
                 {
                     await App.ToastService.Notify(ToastNotificationType.Error, "GalviZa", response.SystemInfo.message, TimeSpan.FromSeconds(3));
+                    App.RefreshPropertiesService.RefreshProperties();
                     return;
                 }
 

@@ -40,8 +40,8 @@ namespace GalviZa.ViewModels
         }
 
         /// <summary>
-        /// async void handler: the returns on failure skip RefreshProperties and the base call
-        /// below.
+        /// async void handler: the returns on failure skip the base call below, and a communication
+        /// failure also skips RefreshProperties.
         /// </summary>
         protected override async void OnGalviZaCommandExecute()
         {  
@@ -65,6 +65,7 @@ namespace GalviZa.ViewModels
                 {
                     await App.ToastService.Notify(ToastNotificationType.Error, "GalviZa", rootObject.SystemInfo.message,
                         TimeSpan.FromSeconds(3));
+                    App.RefreshPropertiesService.RefreshProperties();
                     return;
                 }
 

@@ -38,7 +38,7 @@ namespace GalviZa.ViewModels
 
         /// <summary>
         /// async void: exceptions here are not returned to the caller, and the early returns skip
-        /// both the property refresh and the base call at the end.
+        /// the base call at the end; only the communication failure also skips the property refresh.
         /// </summary>
         protected override async void OnGalviZaCommandExecute()
         {
@@ -62,6 +62,7 @@ namespace GalviZa.ViewModels
                 {
                     await App.ToastService.Notify(ToastNotificationType.Error, "GalviZa", rootObject.SystemInfo.message,
                         TimeSpan.FromSeconds(3));
+                    App.RefreshPropertiesService.RefreshProperties();
                     return;
                 }
 

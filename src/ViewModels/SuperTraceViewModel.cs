@@ -71,6 +71,7 @@ namespace GalviZa.ViewModels
             if (rootObject.SystemInfo.status == "error")
             {
                 await App.ToastService.Notify(ToastNotificationType.Error, "GalviZa", rootObject.SystemInfo.message, TimeSpan.FromSeconds(3));
+                App.RefreshPropertiesService.RefreshProperties();
                 return;
             }
 

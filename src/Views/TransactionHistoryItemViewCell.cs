@@ -15,8 +15,8 @@ namespace GalviZa.Views
 				},
 				ColumnDefinitions = {
 					new ColumnDefinition{ Width = new GridLength (1, GridUnitType.Star) },
-					new ColumnDefinition(),
-					new ColumnDefinition(),
+					new ColumnDefinition{ Width = GridLength.Auto },
+					new ColumnDefinition{ Width = GridLength.Auto },
 				}
 			};
 
