@@ -31,7 +31,7 @@ namespace GalviZa
         /// <summary>
         /// An empty default means an unset name reads as empty rather than null.
         /// </summary>
-        private static string FirtstNameDefault = string.Empty;
+        private static string FirstNameDefault = string.Empty;
 
         private const string LastNameKey = "last_name_key";
         private static string LastNameDefault = string.Empty;
@@ -119,7 +119,7 @@ namespace GalviZa
 
         public static string FirstName
         {
-            get { return AppSettings.GetValueOrDefault(FirstNameKey, FirtstNameDefault); }
+            get { return AppSettings.GetValueOrDefault(FirstNameKey, FirstNameDefault); }
             set { AppSettings.AddOrUpdateValue(FirstNameKey, value); }
         }
 

@@ -26,22 +26,22 @@ namespace GalviZa
 
 			lblApplication.SetBinding (Label.TextProperty, "ctransaction_application", BindingMode.OneWay);
 
-			var lblAmount = new Label {
+			var lblCount = new Label {
 				FontSize = 14,
 				TextColor = Color.Black
 			};
                 
 			// The format strings add the labels around the raw values, e.g. "Qty 3" and "Credit
 			// Unit 2".
-			lblAmount.SetBinding (Label.TextProperty, "count", BindingMode.OneWay , null, "Qty {0}");
+			lblCount.SetBinding (Label.TextProperty, "count", BindingMode.OneWay , null, "Qty {0}");
 
-            var lblComment = new Label
+            var lblCreditUnit = new Label
             {
                 FontSize = 14,
                 TextColor = Color.Black
             };
 
-            lblComment.SetBinding(Label.TextProperty, "ctransaction_amount", BindingMode.OneWay, null, "Credit Unit {0}");
+            lblCreditUnit.SetBinding(Label.TextProperty, "ctransaction_amount", BindingMode.OneWay, null, "Credit Unit {0}");
 
 			var lblTotal = new Label {
 				FontSize = 10,
@@ -56,8 +56,8 @@ namespace GalviZa
 			// Same layout as the transaction cell: the name spans two columns, then three values
 			// share the second row.
 			grid.Children.Add (lblApplication, 0 ,2,0, 1);
-			grid.Children.Add(lblAmount , 0, 1);
-			grid.Children.Add(lblComment, 1, 1);
+			grid.Children.Add(lblCount , 0, 1);
+			grid.Children.Add(lblCreditUnit, 1, 1);
 			grid.Children.Add(lblTotal, 2, 1);
 
 

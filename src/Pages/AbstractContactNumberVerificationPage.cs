@@ -10,17 +10,17 @@ namespace GalviZa.Pages
     {
         protected AbstractContactNumberVerificationPage()
         {
-            var idNumberEntry = new LabeledEntry
+            var contactNumberEntry = new LabeledEntry
             {
                 LabelText = "Contact Number",
                 Placeholder = "eg. 0891234567",
                 Keyboard = Keyboard.Numeric,
             };
             // Two-way binding to the view model's "ContactNumber" property, matched by name.
-            idNumberEntry.SetBinding(LabeledEntry.TextProperty, new Binding("ContactNumber", BindingMode.TwoWay));
+            contactNumberEntry.SetBinding(LabeledEntry.TextProperty, new Binding("ContactNumber", BindingMode.TwoWay));
 
             // Inserted before the terms switch and button the base constructor already added.
-            MainContent.Children.Insert(0, idNumberEntry); // Insert at 0
+            MainContent.Children.Insert(0, contactNumberEntry); // Insert at 0
         }
     }
 }

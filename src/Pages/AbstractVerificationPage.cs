@@ -11,18 +11,18 @@ namespace GalviZa.Pages
     {
         protected AbstractVerificationPage()
         {
-            var termsLabel = new LabeledSwitch
+            var termsSwitch = new LabeledSwitch
             {
                 LabelText = "Terms & Conditions",
                 LabelTextColor = Color.FromHex("0088cc"),
             };
             // The switch writes HasAgreedToTerms back to the view model, which can use it to gate
             // the command.
-            termsLabel.SetBinding(LabeledSwitch.IsToggledProperty, new Binding("HasAgreedToTerms", BindingMode.TwoWay));
+            termsSwitch.SetBinding(LabeledSwitch.IsToggledProperty, new Binding("HasAgreedToTerms", BindingMode.TwoWay));
             // The link-coloured label opens the terms and conditions.
             var termsTap = new TapGestureRecognizer();
             termsTap.Tapped += async (sender, e) => await Navigation.PushAsync(new TermsPage());
-            termsLabel.TextLabel.GestureRecognizers.Add(termsTap);
+            termsSwitch.TextLabel.GestureRecognizers.Add(termsTap);
 
             var verifyButton = new Button
             {
@@ -33,7 +33,7 @@ namespace GalviZa.Pages
             // Binds by name to GalviZaCommand on the page's binding context.
             verifyButton.SetBinding(Button.CommandProperty, "GalviZaCommand");
 
-            MainContent.Children.Add(termsLabel);
+            MainContent.Children.Add(termsSwitch);
             MainContent.Children.Add(verifyButton);
         }
     }

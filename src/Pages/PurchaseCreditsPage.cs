@@ -28,9 +28,9 @@ namespace GalviZa.Pages
 			// string is dropped before matching, so extra parameters do not matter.
 			PurchaseCreditsWebView.Navigated += async (object sender, WebNavigatedEventArgs e) => 
 			{
-				var videUrl = ((UrlWebViewSource)PurchaseCreditsWebView.Source).Url;
-				var cutPosition = videUrl.Contains("?") ? videUrl.IndexOf('?') : videUrl.Length;
-				var cleanPath = videUrl.Substring(0, cutPosition);
+				var webViewUrl = ((UrlWebViewSource)PurchaseCreditsWebView.Source).Url;
+				var cutPosition = webViewUrl.Contains("?") ? webViewUrl.IndexOf('?') : webViewUrl.Length;
+				var cleanPath = webViewUrl.Substring(0, cutPosition);
 
 				if (cleanPath == "https://www.portal.example/mobile_thankyou") 
 				{

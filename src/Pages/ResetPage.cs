@@ -11,17 +11,17 @@ namespace GalviZa.Pages
             Title = "Forgotten Password";
             Padding = new Thickness(0, Device.OnPlatform(20, 0, 0), 0, 0);
 
-            RegistrationWebView = new WebView
+            ResetWebView = new WebView
             {
                 Source = new UrlWebViewSource { Url = "https://www.checkportal.example/mobile_reset_password" },
                 VerticalOptions = LayoutOptions.FillAndExpand
             };
 
-            RegistrationWebView.Navigated += async (sender, e) =>
+            ResetWebView.Navigated += async (sender, e) =>
             {
                 // The URL is read from the view's Source, so this assumes Source is still a
                 // UrlWebViewSource after navigation.
-                var webViewUrl = ((UrlWebViewSource)RegistrationWebView.Source).Url;
+                var webViewUrl = ((UrlWebViewSource)ResetWebView.Source).Url;
                 // The query string is cut off so that the redirect targets match whatever
                 // parameters the site adds.
                 var url = webViewUrl.Substring(0, webViewUrl.Contains("?") ? webViewUrl.IndexOf('?') : webViewUrl.Length);
@@ -41,7 +41,7 @@ namespace GalviZa.Pages
 
             };
 
-            Content = RegistrationWebView;
+            Content = ResetWebView;
         }
 
         private async Task DisplayNotificationAndPop(ToastNotificationType status, string message)
@@ -50,6 +50,6 @@ namespace GalviZa.Pages
             await Navigation.PopModalAsync();
         }
 
-        public WebView RegistrationWebView { get; set; }
+        public WebView ResetWebView { get; set; }
     }
 }

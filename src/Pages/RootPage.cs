@@ -49,13 +49,13 @@ namespace GalviZa.Pages
             // Shows only once after app has been installed
             if (!Settings.HasUserBeenInformedAboutAdobeReader)
             {
-                var sbILib = new StringBuilder("This App works best with Adobe PDF Reader. ");
-                sbILib.AppendLine("Please search for 'adobe pdf' in the Play Store");
+                var notice = new StringBuilder("This App works best with Adobe PDF Reader. ");
+                notice.AppendLine("Please search for 'adobe pdf' in the Play Store");
 
                 App.ToastService.Notify(
                 ToastNotificationType.Info,
                 "GalviZa",
-                sbILib.ToString(),
+                notice.ToString(),
                 TimeSpan.FromSeconds(120));
 
                 Settings.HasUserBeenInformedAboutAdobeReader = true;
@@ -87,7 +87,7 @@ namespace GalviZa.Pages
                     "Press 'back' again to exit",
                     TimeSpan.FromSeconds(2));
 
-                var taskA = new Task(WaitOneSecond);
+                var taskA = new Task(WaitTwoSeconds);
                 taskA.Start();
 
                 // Here the count is 1, so this always returns true and swallows the press.
@@ -100,10 +100,9 @@ namespace GalviZa.Pages
             return base.OnBackButtonPressed();
         }
 
-        static void WaitOneSecond()
+        static void WaitTwoSeconds()
         {
-            // The sleep is 2000 ms despite the method name, which matches the 2-second toast;
-            // after it the exit confirmation expires.
+            // The sleep matches the 2-second toast; after it the exit confirmation expires.
             Thread.Sleep(2000);
 
             BackPressedCount = 0;

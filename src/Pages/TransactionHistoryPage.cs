@@ -21,7 +21,7 @@ namespace GalviZa.Pages
 
             BackgroundColor = Color.White;
 
-            var result = new ListView
+            var resultListView = new ListView
             {
                 HasUnevenRows = true,
                 ItemTemplate = new DataTemplate(typeof(TransactionHistoryItemViewCell)),
@@ -30,11 +30,11 @@ namespace GalviZa.Pages
                 VerticalOptions = LayoutOptions.FillAndExpand,
                 HorizontalOptions = LayoutOptions.FillAndExpand
             };
-            result.SetBinding(ItemsView<Cell>.ItemsSourceProperty, "Results");
+            resultListView.SetBinding(ItemsView<Cell>.ItemsSourceProperty, "Results");
 
             // Clearing the selection stops rows from staying highlighted; tapping a row has no
             // other effect.
-            result.ItemSelected += (sender, e) =>
+            resultListView.ItemSelected += (sender, e) =>
             {
                 ((ListView) sender).SelectedItem = null;
             };
@@ -47,7 +47,7 @@ namespace GalviZa.Pages
             };
             purchaseCreditsButton.SetBinding(Button.CommandProperty, "PurchaseCreditsCommand");
 
-            MainContent.Children.Add(result);
+            MainContent.Children.Add(resultListView);
             MainContent.Children.Add(purchaseCreditsButton);
 
             Content = MainLayout;

@@ -26,7 +26,7 @@ namespace GalviZa.Pages
             BindingContext = new UserProfileViewModel();
             Title = "Update Profile";
 
-            var labelCDetails = new Label()
+            var labelContactDetails = new Label()
             {
                 FontSize = 14,
                 FontAttributes = FontAttributes.Bold,
@@ -42,11 +42,11 @@ namespace GalviZa.Pages
             };
             // The Picker's items are filled from TitlesList in the same order. This lets a
             // selected index and a TitlesList index refer to the same title.
-            var entryTitle = new Picker() {BackgroundColor = Color.FromHex("CCCCCC")};
-            foreach (var title in TitlesList) entryTitle.Items.Add(title);
+            var pickerTitle = new Picker() {BackgroundColor = Color.FromHex("CCCCCC")};
+            foreach (var title in TitlesList) pickerTitle.Items.Add(title);
             // The Picker binds by index while the view model holds the title text, so the
             // converter maps between them. For example, "Mr" becomes 2 and 2 becomes "Mr".
-            entryTitle.SetBinding(Picker.SelectedIndexProperty, "Title", BindingMode.TwoWay, new TitleToListIndexConverter(TitlesList));
+            pickerTitle.SetBinding(Picker.SelectedIndexProperty, "Title", BindingMode.TwoWay, new TitleToListIndexConverter(TitlesList));
 
             var labelFName = new Label()
             {
@@ -144,7 +144,7 @@ namespace GalviZa.Pages
             var entryPostalCode = new Entry() { BackgroundColor = Color.FromHex("CCCCCC"), TextColor = Color.White};
             entryPostalCode.SetBinding(Entry.TextProperty, "PostalCode", BindingMode.TwoWay);
 
-            var createAccountButton = new Button()
+            var updateButton = new Button()
             {
                 Text = "Update",
                 BackgroundColor = Color.FromHex("0074cc"),
@@ -152,14 +152,14 @@ namespace GalviZa.Pages
             };
             // Taps on the button run the view model's update command. The page itself holds no
             // save logic.
-            createAccountButton.SetBinding(Button.CommandProperty, "UpdateProfileCommand");
+            updateButton.SetBinding(Button.CommandProperty, "UpdateProfileCommand");
 
             // Children appear in the order they are added, which sets the on-screen order of each
             // label above its entry.
-            MainContent.Children.Add(labelCDetails);
+            MainContent.Children.Add(labelContactDetails);
 
             MainContent.Children.Add(labelTitle);
-            MainContent.Children.Add(entryTitle);
+            MainContent.Children.Add(pickerTitle);
 
             MainContent.Children.Add(labelFName);
             MainContent.Children.Add(entryFName);
@@ -204,7 +204,7 @@ namespace GalviZa.Pages
 
             // The button goes into MainLayout, not MainContent, so it sits outside the list of
             // profile fields.
-            MainLayout.Children.Add(createAccountButton);
+            MainLayout.Children.Add(updateButton);
         }
     }
 

@@ -64,16 +64,16 @@ namespace GalviZa.ViewModels
 
         private async void OnOpenCommandExecute(object parameter)
         {
-            var response = parameter as SearchHistory;
-            // The parameter is expected to be a SearchHistory; anything else leaves response null
-            // and the format call throws.
-            var fetchConfirmationResult = await Page.DisplayAlert("GalviZa", string.Format("Fetch Report for {0} - {1}?", response.search_type, response.search_parameter), "Yes", "No");
+            var searchHistory = parameter as SearchHistory;
+            // The parameter is expected to be a SearchHistory; anything else leaves searchHistory
+            // null and the format call throws.
+            var fetchConfirmationResult = await Page.DisplayAlert("GalviZa", string.Format("Fetch Report for {0} - {1}?", searchHistory.search_type, searchHistory.search_parameter), "Yes", "No");
             if (fetchConfirmationResult)
             {
                 await App.ToastService.Notify(ToastNotificationType.Info, "Search History", "Fetching Report", TimeSpan.FromSeconds(1));
                 // History entries keep document_name without an extension, so ".pdf" is added
                 // here, unlike the trace view models.
-                var url = string.Format("https://www.reportportal.example/assets/pdf_docs/{0}.pdf", response.document_name);
+                var url = string.Format("https://www.reportportal.example/assets/pdf_docs/{0}.pdf", searchHistory.document_name);
                 Device.OpenUri(new Uri(url));
             }
         }

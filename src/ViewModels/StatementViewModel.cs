@@ -15,22 +15,22 @@ namespace GalviZa.ViewModels
 			Page = page;
 			// The call runs synchronously inside the constructor, so the page is built only after
 			// the request returns.
-			var results = GalviZaServices.GetStatement ();
-            if (results == null)
+			var rootObject = GalviZaServices.GetStatement ();
+            if (rootObject == null)
             {
                 App.ToastService.Notify(ToastNotificationType.Error, "GalviZa", "An error occured. Please check your Internet connection",
                     TimeSpan.FromSeconds(3));
             } else
             {
                 // A server error leaves Results null, so the list renders empty behind the toast.
-                if (results.SystemInfo.status == "error")
+                if (rootObject.SystemInfo.status == "error")
                 {
-                    App.ToastService.Notify(ToastNotificationType.Error, "GalviZa", results.SystemInfo.message,
+                    App.ToastService.Notify(ToastNotificationType.Error, "GalviZa", rootObject.SystemInfo.message,
                     TimeSpan.FromSeconds(3));
                 }
                 else
                 {
-                    Results = results.Statement;
+                    Results = rootObject.Statement;
                 }
             }
 

@@ -33,14 +33,14 @@ namespace GalviZa.ViewModels
         /// </summary>
         private async void GetUserInfo()
         {
-            var _UserInfo = GalviZaServices.GetUserInfo();
-            if (_UserInfo != null)
+            var rootObject = GalviZaServices.GetUserInfo();
+            if (rootObject != null)
             {
-                if (_UserInfo.SystemInfo.status == "error")
+                if (rootObject.SystemInfo.status == "error")
                 {
                     await
                         App.ToastService.Notify(ToastNotificationType.Error, "GalviZa",
-                            _UserInfo.SystemInfo.message,
+                            rootObject.SystemInfo.message,
                             System.TimeSpan.FromSeconds(3), null);
                     return;
                 }
@@ -48,17 +48,17 @@ namespace GalviZa.ViewModels
                 // Each value is written to Settings first, and the same value is then assigned to
                 // the bound property. This keeps the local copy and the screen in step after a
                 // successful fetch.
-                Title = Settings.Title = _UserInfo.UserInfo.user_title;
-                FirstName = Settings.FirstName = _UserInfo.UserInfo.user_firstname;
-                LastName = Settings.LastName = _UserInfo.UserInfo.user_lastname;
-                HomeTelephone = Settings.HomeTelephone = _UserInfo.UserInfo.user_homenumber;
-                WorkTelephone = Settings.WorkTelephone = _UserInfo.UserInfo.user_worknumber;
-                Mobile = Settings.Mobile = _UserInfo.UserInfo.user_mobilenumber;
-                Address1 = Settings.Address1 = _UserInfo.UserInfo.user_address1;
-                Address2 = Settings.Address2 = _UserInfo.UserInfo.user_address2;
-                Suburb = Settings.Suburb = _UserInfo.UserInfo.user_suburb;
-                City = Settings.City = _UserInfo.UserInfo.user_city;
-                PostalCode = Settings.PostalCode = _UserInfo.UserInfo.user_postalcode;
+                Title = Settings.Title = rootObject.UserInfo.user_title;
+                FirstName = Settings.FirstName = rootObject.UserInfo.user_firstname;
+                LastName = Settings.LastName = rootObject.UserInfo.user_lastname;
+                HomeTelephone = Settings.HomeTelephone = rootObject.UserInfo.user_homenumber;
+                WorkTelephone = Settings.WorkTelephone = rootObject.UserInfo.user_worknumber;
+                Mobile = Settings.Mobile = rootObject.UserInfo.user_mobilenumber;
+                Address1 = Settings.Address1 = rootObject.UserInfo.user_address1;
+                Address2 = Settings.Address2 = rootObject.UserInfo.user_address2;
+                Suburb = Settings.Suburb = rootObject.UserInfo.user_suburb;
+                City = Settings.City = rootObject.UserInfo.user_city;
+                PostalCode = Settings.PostalCode = rootObject.UserInfo.user_postalcode;
             }
             else
             {
@@ -273,22 +273,22 @@ namespace GalviZa.ViewModels
             {
                 // The dictionary keys match the property names. UpdateProfile receives exactly
                 // these eleven entries, and any of them may be null.
-                var ProfileInfo = new Dictionary<string, string>();
-                ProfileInfo["Title"] = Title;
-                ProfileInfo["FirstName"] = FirstName;
-                ProfileInfo["LastName"] = LastName;
-                ProfileInfo["HomeTelephone"] = HomeTelephone;
-                ProfileInfo["WorkTelephone"] = WorkTelephone;
-                ProfileInfo["Mobile"] = Mobile;
-                ProfileInfo["Address1"] = Address1;
-                ProfileInfo["Address2"] = Address2;
-                ProfileInfo["Suburb"] = Suburb;
-                ProfileInfo["City"] = City;
-                ProfileInfo["PostalCode"] = PostalCode;
-                var _profileResults = GalviZaServices.UpdateProfile(ProfileInfo);
+                var profileInfo = new Dictionary<string, string>();
+                profileInfo["Title"] = Title;
+                profileInfo["FirstName"] = FirstName;
+                profileInfo["LastName"] = LastName;
+                profileInfo["HomeTelephone"] = HomeTelephone;
+                profileInfo["WorkTelephone"] = WorkTelephone;
+                profileInfo["Mobile"] = Mobile;
+                profileInfo["Address1"] = Address1;
+                profileInfo["Address2"] = Address2;
+                profileInfo["Suburb"] = Suburb;
+                profileInfo["City"] = City;
+                profileInfo["PostalCode"] = PostalCode;
+                var rootObject = GalviZaServices.UpdateProfile(profileInfo);
                 // A null reply is treated as a connection failure, the same way GetUserInfo
                 // handles one.
-                if (_profileResults == null)
+                if (rootObject == null)
                 {
                     await
                         App.ToastService.Notify(ToastNotificationType.Error, "GalviZa",
@@ -299,17 +299,17 @@ namespace GalviZa.ViewModels
                 
                 // A reply whose status is "error" stops here. The success notification below is
                 // shown only for other statuses, using the service's message.
-                if (_profileResults.SystemInfo.status == "error")
+                if (rootObject.SystemInfo.status == "error")
                 {
                     await App.ToastService.Notify(ToastNotificationType.Error, "GalviZa",
-                                _profileResults.SystemInfo.message,
+                                rootObject.SystemInfo.message,
                                 System.TimeSpan.FromSeconds(3), null);
                     return;
                 }
                 // The success notification lasts 1 second, shorter than the 3 seconds used for
                 // errors. Settings are not updated after a successful save.
                 await App.ToastService.Notify(ToastNotificationType.Success, "GalviZa",
-                            _profileResults.SystemInfo.message,
+                            rootObject.SystemInfo.message,
                             System.TimeSpan.FromSeconds(1), null);
             }
 

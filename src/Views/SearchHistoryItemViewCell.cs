@@ -24,20 +24,20 @@ namespace GalviZa.Views
             };
 
             // Bindings are OneWay, so the cell only displays item values and never writes back.
-            Label l = new Label { TextColor = Color.FromHex("0074cc"), FontSize = 15, FontAttributes = FontAttributes.Bold};
-            l.SetBinding(Label.TextProperty, "search_type", BindingMode.OneWay);
-            Label l2 = new Label { FontSize = 14, TextColor = Color.Black };
-            l2.SetBinding(Label.TextProperty, "search_parameter", BindingMode.OneWay);
+            Label lblSearchType = new Label { TextColor = Color.FromHex("0074cc"), FontSize = 15, FontAttributes = FontAttributes.Bold};
+            lblSearchType.SetBinding(Label.TextProperty, "search_type", BindingMode.OneWay);
+            Label lblSearchParameter = new Label { FontSize = 14, TextColor = Color.Black };
+            lblSearchParameter.SetBinding(Label.TextProperty, "search_parameter", BindingMode.OneWay);
 
-            Label l3 = new Label { FontSize = 10, FontAttributes = FontAttributes.Bold, TextColor = Color.Black, XAlign = TextAlignment.End  };
-            l3.SetBinding(Label.TextProperty, "date_time", BindingMode.OneWay);
+            Label lblDateTime = new Label { FontSize = 10, FontAttributes = FontAttributes.Bold, TextColor = Color.Black, XAlign = TextAlignment.End  };
+            lblDateTime.SetBinding(Label.TextProperty, "date_time", BindingMode.OneWay);
 
             // The arguments are left, right, top, bottom. The title spans both columns of row 0.
-            grid.Children.Add(l, 0, 2, 0, 1);
+            grid.Children.Add(lblSearchType, 0, 2, 0, 1);
             // The arguments are column, then row. This puts the parameter at the left of row 1,
             // with the right-aligned date beside it.
-            grid.Children.Add(l2, 0,  1);
-            grid.Children.Add(l3, 1,  1);
+            grid.Children.Add(lblSearchParameter, 0,  1);
+            grid.Children.Add(lblDateTime, 1,  1);
             View = grid;
         }
     }
