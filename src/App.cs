@@ -52,7 +52,7 @@ namespace GalviZa
             }
 
             // This is evaluated after the check, so a key cleared above leads to LoginPage.
-            MainPage = IsUserLoggedIn ? (Page)new RootPage() : new LoginPage();
+            MainPage = IsUserLoggedIn ? new RootPage() : new LoginPage();
         }
 
         public static IToastNotificator ToastService

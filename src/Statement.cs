@@ -8,7 +8,7 @@ namespace GalviZa
         /// <summary>
         /// Rand price per credit unit, applied to the product of count and credit units.
         /// </summary>
-        static readonly decimal PRICE = (decimal)1.14;
+        static readonly decimal PRICE = 1.14m;
 
         public string ctransaction_application { get; set; }
 		public string ctransaction_amount { get; set; }
@@ -22,9 +22,7 @@ namespace GalviZa
         {
             get
             {
-                int count = Int32.Parse(this.count);
-                int ctransaction_amount = Int32.Parse(this.ctransaction_amount);
-                return (count * ctransaction_amount) * PRICE;
+                return Int32.Parse(count) * Int32.Parse(ctransaction_amount) * PRICE;
             }
         }
     }

@@ -12,8 +12,7 @@ namespace GalviZa.Helpers
             // Exactly 13 ASCII digits are required; anything else is invalid without running the
             // checksum.
             var pattern = new Regex("^[0-9]{13}$");
-            var m = pattern.Match(idNumber);
-            if (m.Success)
+            if (pattern.Match(idNumber).Success)
             {
                 //Confirm Control digit
                 int testControlDigit = int.Parse(idNumber.Last().ToString());

@@ -87,8 +87,7 @@ namespace GalviZa.Pages
                     "Press 'back' again to exit",
                     TimeSpan.FromSeconds(2));
 
-                var taskA = new Task(WaitTwoSeconds);
-                taskA.Start();
+                new Task(WaitTwoSeconds).Start();
 
                 // Here the count is 1, so this always returns true and swallows the press.
                 return BackPressedCount <= 2 || base.OnBackButtonPressed();

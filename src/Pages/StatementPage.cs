@@ -30,8 +30,7 @@ namespace GalviZa.Pages
 			// Clearing the selection straight away stops rows staying highlighted, since the list
 			// is display only.
 			resultListView.ItemSelected += (object sender , SelectedItemChangedEventArgs e) => {
-				var view = (ListView)sender;
-				view.SelectedItem = null;
+				((ListView)sender).SelectedItem = null;
 			};
 
 			MainContent.Children.Add (resultListView);

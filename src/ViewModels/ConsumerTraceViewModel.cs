@@ -66,8 +66,7 @@ namespace GalviZa.ViewModels
 
                 await App.ToastService.Notify(ToastNotificationType.Success, "GalviZa", response.SystemInfo.message, TimeSpan.FromSeconds(1));
 
-                var answer = await Page.DisplayAlert("GalviZa", "Would you like to view the Report?", "Yes", "No");
-                if(answer)
+                if (await Page.DisplayAlert("GalviZa", "Would you like to view the Report?", "Yes", "No"))
                 {
                     // The PDF name from the response is added to the report folder path and opened
                     // outside the app.

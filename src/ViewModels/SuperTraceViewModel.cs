@@ -78,8 +78,7 @@ namespace GalviZa.ViewModels
             // Notify user of the results
             await App.ToastService.Notify(ToastNotificationType.Success, "GalviZa", rootObject.SystemInfo.message, TimeSpan.FromSeconds(1));
 
-            var result = await Page.DisplayAlert("GalviZa", "Would you like to view the Report?", "Yes", "No");
-            if (result)
+            if (await Page.DisplayAlert("GalviZa", "Would you like to view the Report?", "Yes", "No"))
             {
                 // Result.pdf already carries its file name with extension, so nothing is appended.
                 var pdfLink = string.Format("https://www.reportportal.example/assets/pdf_docs/{0}", rootObject.Result.pdf);

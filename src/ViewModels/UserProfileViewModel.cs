@@ -253,7 +253,6 @@ namespace GalviZa.ViewModels
             // The submit command validates first, then either lists every validation error or
             // sends the profile and reports the service's reply.
             var validator = new ProfileValidator();
-            var IsValid = validator.Validate(this).IsValid;
             var validationResults = validator.Validate(this).Errors;
             if (!validator.Validate(this).IsValid)
             {
