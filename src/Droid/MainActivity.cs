@@ -74,18 +74,18 @@ namespace GalviZa.Droid
         {
             // Library resource ids are overwritten with this app's ids, so the toast plugin's
             // layout and drawables resolve inside this package.
-            global::Xamarin.Forms.Platform.Resource.String.ApplicationName = 2130968577;
-            global::Xamarin.Forms.Platform.Resource.String.Hello = 2130968576;
-            global::Toasts.Forms.Plugin.Droid.Resource.Drawable.error = 2130837506;
-            global::Toasts.Forms.Plugin.Droid.Resource.Drawable.info = 2130837509;
-            global::Toasts.Forms.Plugin.Droid.Resource.Drawable.success = 2130837511;
-            global::Toasts.Forms.Plugin.Droid.Resource.Drawable.warning = 2130837512;
-            global::Toasts.Forms.Plugin.Droid.Resource.Id.desc = 2131099650;
-            global::Toasts.Forms.Plugin.Droid.Resource.Id.image = 2131099648;
-            global::Toasts.Forms.Plugin.Droid.Resource.Id.title = 2131099649;
-            global::Toasts.Forms.Plugin.Droid.Resource.Layout.crouton = 2130903040;
-            global::Toasts.Forms.Plugin.Droid.Resource.String.ApplicationName = 2130968577;
-            global::Toasts.Forms.Plugin.Droid.Resource.String.Hello = 2130968576;
+            global::Xamarin.Forms.Platform.Resource.String.ApplicationName = String.ApplicationName;
+            global::Xamarin.Forms.Platform.Resource.String.Hello = String.Hello;
+            global::Toasts.Forms.Plugin.Droid.Resource.Drawable.error = Drawable.error;
+            global::Toasts.Forms.Plugin.Droid.Resource.Drawable.info = Drawable.info;
+            global::Toasts.Forms.Plugin.Droid.Resource.Drawable.success = Drawable.success;
+            global::Toasts.Forms.Plugin.Droid.Resource.Drawable.warning = Drawable.warning;
+            global::Toasts.Forms.Plugin.Droid.Resource.Id.desc = Id.desc;
+            global::Toasts.Forms.Plugin.Droid.Resource.Id.image = Id.image;
+            global::Toasts.Forms.Plugin.Droid.Resource.Id.title = Id.title;
+            global::Toasts.Forms.Plugin.Droid.Resource.Layout.crouton = Layout.crouton;
+            global::Toasts.Forms.Plugin.Droid.Resource.String.ApplicationName = String.ApplicationName;
+            global::Toasts.Forms.Plugin.Droid.Resource.String.Hello = String.Hello;
         }
 
         public class Attribute
