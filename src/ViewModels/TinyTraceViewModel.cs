@@ -50,7 +50,7 @@ namespace GalviZa.ViewModels
                 return;
             }
 
-            // Show a "Processing" notification
+            // Show a "Searching" notification
             await App.ToastService.Notify(ToastNotificationType.Info, "GalviZa", "Searching", TimeSpan.FromSeconds(1));
             var rootObject = GalviZaServices.FetchTinyTraceReport(IdNumber);
 
